@@ -53,7 +53,7 @@ namespace TorteDex.Tests
         }
 
         [Fact]
-        public void SetPropertyThreadSafeSetsTheValueFromAWorkerThread()
+        public void SetPropertyThreadSafeAndAsyncSetTheValueFromAWorkerThread()
         {
             using (Label label = new Label())
             {
@@ -63,20 +63,12 @@ namespace TorteDex.Tests
                 WaitFor(() => label.Text == "set");
                 Assert.True(worker.Join(5000));
 
-                Assert.Throws<ArgumentException>(() => label.SetPropertyThreadSafe(() => label.Text.Length, 1));
-            }
-        }
-
-        [Fact]
-        public void SetPropertyThreadSafeAsyncSetsTheValueFromAWorkerThread()
-        {
-            using (Label label = new Label())
-            {
-                label.CreateControl();
-                Thread worker = new Thread(() => label.SetPropertyThreadSafeAsync(() => label.Text, "set"));
+                worker = new Thread(() => label.SetPropertyThreadSafeAsync(() => label.Text, "set async"));
                 worker.Start();
                 Assert.True(worker.Join(5000));
-                WaitFor(() => label.Text == "set");
+                WaitFor(() => label.Text == "set async");
+
+                Assert.Throws<ArgumentException>(() => label.SetPropertyThreadSafe(() => label.Text.Length, 1));
             }
         }
 
