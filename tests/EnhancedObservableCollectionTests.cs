@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
+using System.ComponentModel;
 using System.Linq;
 using TorteDex.ComponentModel;
 using Xunit;
@@ -71,15 +72,25 @@ namespace TorteDex.Tests
         [Fact]
         public void RemoveRangeRemovesTheItemsWithOneNotification()
         {
-            EnhancedObservableCollection<int> collection = new EnhancedObservableCollection<int> { 1, 2, 3 };
+            EnhancedObservableCollection<int> collection = new EnhancedObservableCollection<int> { 1, 2, 3, 4 };
+            List<string> properties = new List<string>();
             collection.CollectionChanged += (sender, e) => _changes.Add(e);
+            ((INotifyPropertyChanged)collection).PropertyChanged += (sender, e) => properties.Add(e.PropertyName);
 
-            collection.RemoveRange(new[] { 1, 3 });
+            collection.RemoveRange(new[] { 1, 3, 9 });
 
-            Assert.Equal(new[] { 2 }, collection);
+            Assert.Equal(new[] { 2, 4 }, collection);
             NotifyCollectionChangedEventArgs change = Assert.Single(_changes);
             Assert.Equal(NotifyCollectionChangedAction.Remove, change.Action);
             Assert.Equal(new[] { 1, 3 }, change.OldItems);
+            Assert.Equal(new[] { "Count", "Item[]" }, properties);
+
+            collection.RemoveRange(collection.Where(i => i > 2));
+            collection.Add(5);
+
+            Assert.Equal(new[] { 2, 5 }, collection);
+            Assert.Equal(new[] { 4 }, _changes[1].OldItems);
+            Assert.Equal(3, _changes.Count);
         }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
+using System.ComponentModel;
 
 namespace TorteDex.ComponentModel
 {
@@ -79,15 +80,20 @@ namespace TorteDex.ComponentModel
 
         public void RemoveRange(IEnumerable<T> items)
         {
+            List<T> removed = new List<T>();
+            items = new List<T>(items);
             _disregardNotifications = true;
 
             foreach (T item in items)
-                Items.Remove(item);
+                if (Items.Remove(item))
+                    removed.Add(item);
 
             NotifyCollectionChangedEventArgs e =
-                new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, new List<T>(items));
+                new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, removed);
             _disregardNotifications = false;
 
+            OnPropertyChanged(new PropertyChangedEventArgs("Count"));
+            OnPropertyChanged(new PropertyChangedEventArgs("Item[]"));
             OnCollectionChanged(e);
         }
 
