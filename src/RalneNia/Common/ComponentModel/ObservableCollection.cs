@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
+using System.ComponentModel;
 
 namespace TorteDex.ComponentModel
 {
@@ -8,10 +9,14 @@ namespace TorteDex.ComponentModel
     {
         public void AddRange(IEnumerable<T> items)
         {
+            int index = Count;
+            items = new List<T>(items);
             foreach (T item in items)
                 Items.Insert(Count, item);
 
-            OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, new List<T>(items)));
+            OnPropertyChanged(new PropertyChangedEventArgs("Count"));
+            OnPropertyChanged(new PropertyChangedEventArgs("Item[]"));
+            OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, new List<T>(items), index));
         }
     }
 }
