@@ -1,3 +1,5 @@
+using System.Globalization;
+using System.Threading;
 using System.Xml.Linq;
 using TorteDex.Common;
 using Xunit;
@@ -21,6 +23,18 @@ namespace TorteDex.Tests
             Assert.Equal(0.0, number);
             Assert.False(XmlUtil.GetFirstValue(doc, "missing", out text));
             Assert.Equal("", text);
+
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.True(XmlUtil.GetFirstValue(XDocument.Parse("<value>21.5</value>"), "value", out number));
+                Assert.Equal(21.5, number);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Xml.Linq;
 
@@ -13,7 +14,7 @@ namespace TorteDex.Common
 
             if (searchResult.Count > 0)
             {
-                value = Double.Parse(searchResult.First().Value);
+                value = Double.Parse(searchResult.First().Value, CultureInfo.InvariantCulture);
                 return true;
             }
             value = 0.0;
