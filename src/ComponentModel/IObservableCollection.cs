@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.ComponentModel;
-using CollectionChanged = System.Collections.Specialized;
-using PropertyChanged = System.ComponentModel;
 
 namespace TorteDex.ComponentModel
 {
@@ -10,7 +8,7 @@ namespace TorteDex.ComponentModel
     /// Represents a dynamic data collection that provides notifications when items get added, removed, or when the whole list is refreshed.
     /// </summary>
     public interface IObservableCollection<T> : ICollection<T>,
-        CollectionChanged.INotifyCollectionChanged, PropertyChanged.INotifyPropertyChanged
+        INotifyCollectionChanged, INotifyPropertyChanged
     {
         /// <summary>
         /// Gets the element at the specified index.
