@@ -10,13 +10,13 @@ namespace TorteDex.ComponentModel
         public void AddRange(IEnumerable<T> items)
         {
             int index = Count;
-            items = new List<T>(items);
-            foreach (T item in items)
+            List<T> added = new List<T>(items);
+            foreach (T item in added)
                 Items.Insert(Count, item);
 
             OnPropertyChanged(new PropertyChangedEventArgs("Count"));
             OnPropertyChanged(new PropertyChangedEventArgs("Item[]"));
-            OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, new List<T>(items), index));
+            OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, added, index));
         }
     }
 }
